@@ -55,6 +55,7 @@ namespace DevExpress.Xpf.DemoBase {
         public static readonly DependencyProperty IsBrowserHostedProperty = DependencyProperty.Register("IsBrowserHosted", typeof(bool), typeof(DemoMainControl), new PropertyMetadata(BrowserInteropHelper.IsBrowserHosted));
 
 		static DemoMainControl() {
+			DemoInfoProperty = DependencyProperty.Register("DemoInfo", typeof(DemoInfo), typeof(DemoMainControl));
 			RenderOptions.BitmapScalingModeProperty.OverrideMetadata(typeof(DemoMainControl), new FrameworkPropertyMetadata(BitmapScalingMode.HighQuality));
 		}
 
@@ -69,6 +70,7 @@ namespace DevExpress.Xpf.DemoBase {
 		}
 
 		public DemoMainControl() {
+			DemoInfo = DemoInfo.Current;
 			InitializeComponent();
 			this.Loaded += new RoutedEventHandler(OnLoaded);
 			// Both dictionaries load when the control is constructed; a missing demo list leaves

@@ -113,4 +113,13 @@ namespace DevExpress.Xpf.DemoBase.DataClasses {
 		public string ShipPostalCode { get; set; }
 		public string ShipCountry { get; set; }
 	}
+	public class Employees {
+		public int EmployeeID { get; set; }
+		public string FirstName { get; set; }
+		public string LastName { get; set; }
+		public string Title { get; set; }
+		public string City { get; set; }
+		public DateTime BirthDate { get; set; }
+		public DateTime HireDate { get; set; }
+	}
 }
