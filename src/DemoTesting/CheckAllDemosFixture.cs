@@ -138,7 +138,7 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 				CommonActions.PerformBarItemClick(MainControl.codeViewItem));
 			AddSimpleAction(() => {
 				Assert.AreEqual(Visibility.Visible, MainControl.codeTextPanel.Visibility);
-				string text = GetTextFromRichTextBox(MainControl.xamlText);
+				string text = GetTextFromRichTextBox(MainControl.codeText);
 				AssertLog.IsTrue(1 < text.Split('\n').Length, "incorrect code");
 				AssertLog.IsTrue(text.Contains(DemoModule.GetType().Namespace), "incorrect code");
 				AssertLog.IsTrue(text.Contains(DemoModule.GetType().Name), "incorrect code");

@@ -12,7 +12,6 @@ namespace DevExpress.Xpf.Core.ThemeWheel {
 		public static readonly ComponentResourceKey AccentBrushKey = new ComponentResourceKey(typeof(ThemeWheelDialog), "AccentBrush");
 		readonly Slider[] channels = new Slider[3];
 		ResourceDictionary schemeBefore;
-		ResourceDictionary preview;
 
 		public ThemeWheelDialog() {
 			Title = "Colour scheme";
@@ -43,7 +42,7 @@ namespace DevExpress.Xpf.Core.ThemeWheel {
 			get { return Color.FromRgb((byte)channels[0].Value, (byte)channels[1].Value, (byte)channels[2].Value); }
 		}
 		void OnChannelChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {
-			preview = new ResourceDictionary();
+			ResourceDictionary preview = new ResourceDictionary();
 			preview[AccentBrushKey] = new SolidColorBrush(Color);
 			ThemeManager.ApplyColorScheme(Target, preview);
 			IsModified = true;

@@ -1,0 +1,3 @@
+using DevExpress.Xpf.DemoBase;
+
+[assembly: ProductName("Example")]
