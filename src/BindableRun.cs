@@ -45,7 +45,7 @@ namespace DevExpress.Xpf.DemoBase {
 					Mode = RelativeSourceMode.FindAncestor,
 					AncestorType = typeof(FlowDocument)
 				}
-			};
+			}.ProvideValue(serviceProvider);
 		}
 	}
 }
