@@ -125,7 +125,8 @@ namespace DevExpress.Xpf.DemoBase {
 		public static string FindModule(string moduleName) {
 			string fileName = moduleName + ".xaml";
 			// A module beside the executable takes precedence over the Modules folder search.
-			string result = Path.Combine(GetEntryAssemblyDirectory(), fileName);
+			string entryAssemblyDirectory = GetEntryAssemblyDirectory();
+			string result = entryAssemblyDirectory == null ? null : Path.Combine(entryAssemblyDirectory, fileName);
 			if(File.Exists(result)) return result;
 			result = FindFile(fileName, "Modules");
 			return result;

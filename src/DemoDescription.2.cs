@@ -176,6 +176,7 @@ namespace DevExpress.Xpf.DemoBase {
         protected bool GetSkipAnimationCore() {
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Developer Express\Demos\" + ProductName);
             object option = key.GetValue("SkipAnimation");
+            key.Close();
             // A missing value means the user never chose, and this counts as not skipping.
             if(option == null)
                 return false;

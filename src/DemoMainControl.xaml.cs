@@ -559,11 +559,13 @@ namespace DevExpress.Xpf.DemoBase {
                 if(MessageBox.Show("Would you like to apply your changes?", "DXThemeWheel for WPF", MessageBoxButton.YesNo) == MessageBoxResult.Yes) {
                     // The scheme is written to a uniquely named .xaml file in the temp folder and
                     // applied from that file.
-                    string fileName = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetTempFileName()) + ".xaml";
-                    Stream stream = new FileStream(fileName, FileMode.Create);
-                    themeWheelDialog.SaveColorSchemeToStream(stream);
-                    stream.Flush();
-                    stream.Close();
+                    string tempFileName = Path.GetTempFileName();
+                    string fileName = Path.GetTempPath() + Path.GetFileNameWithoutExtension(tempFileName) + ".xaml";
+                    File.Delete(tempFileName);
+                    using(Stream stream = new FileStream(fileName, FileMode.Create)) {
+                        themeWheelDialog.SaveColorSchemeToStream(stream);
+                        stream.Flush();
+                    }
                     Uri Uri = new Uri(fileName, System.UriKind.RelativeOrAbsolute);
                     ThemeManager.SetColorScheme(themeWheelDialog.Target, Uri);
                     // Once a scheme has been applied, the reset item stays enabled after the
