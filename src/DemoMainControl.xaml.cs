@@ -497,7 +497,7 @@ namespace DevExpress.Xpf.DemoBase {
 			Process.Start(DemoInfo.Current.ProductLink);
 		}
 
-		DependencyObject GetThemeWHeelDialogTarget() {
+		DependencyObject GetThemeWheelDialogTarget() {
 			return this.Parent;
 		}
 	    Window GetThemeWheelDialogOwner() {
@@ -530,7 +530,7 @@ namespace DevExpress.Xpf.DemoBase {
                 demoMainControl.themeWheelDialogItem.IsEnabled = false;
                 resetColorSchemeItemEnabled = demoMainControl.resetColorSchemeItem.IsEnabled;
                 demoMainControl.resetColorSchemeItem.IsEnabled = false;
-                DependencyObject target = demoMainControl.GetThemeWHeelDialogTarget();
+                DependencyObject target = demoMainControl.GetThemeWheelDialogTarget();
                 if(target != null) {
                     themeWheelDialog = new ThemeWheelDialog();
                     themeWheelDialog.Target = target as FrameworkElement;
@@ -566,8 +566,8 @@ namespace DevExpress.Xpf.DemoBase {
                         themeWheelDialog.SaveColorSchemeToStream(stream);
                         stream.Flush();
                     }
-                    Uri Uri = new Uri(fileName, System.UriKind.RelativeOrAbsolute);
-                    ThemeManager.SetColorScheme(themeWheelDialog.Target, Uri);
+                    Uri uri = new Uri(fileName, System.UriKind.RelativeOrAbsolute);
+                    ThemeManager.SetColorScheme(themeWheelDialog.Target, uri);
                     // Once a scheme has been applied, the reset item stays enabled after the
                     // editor closes.
                     resetColorSchemeItemEnabled = true;
@@ -596,7 +596,7 @@ namespace DevExpress.Xpf.DemoBase {
 		}
 
 		void OnResetColorSchemeItemClick(object sender, ItemClickEventArgs e) { 
-			DependencyObject target = GetThemeWHeelDialogTarget();
+			DependencyObject target = GetThemeWheelDialogTarget();
 			if(target != null) {
 				ThemeManager.SetColorScheme(target, null);
 				resetColorSchemeItem.IsEnabled = false;

@@ -83,7 +83,7 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 			base.BeforeFinishTesting();
 			DoCheckMemoryLeaks();
 		}
-		protected virtual bool CheckMemoryLeaks(Type moduleTyle) {
+		protected virtual bool CheckMemoryLeaks(Type moduleType) {
 			return false;
 		}
 		void AddCollectReferencesAction() {
@@ -97,21 +97,21 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 			});
 		}
 		void DoCheckMemoryLeaks() {
-			List<Type> faildModules = new List<Type>();
+			List<Type> failedModules = new List<Type>();
 			// Collect first so only strongly held objects keep their WeakReference targets alive.
 			MemoryLeaksHelper.GarbageCollect();
 			foreach(KeyValuePair<NavBarItem, List<WeakReference>> pair in refTable) {
 				Type moduleType = GetModuleType(pair.Key);
 				foreach(WeakReference item in pair.Value) {
 					if(item.Target != null) {
-						faildModules.Add(moduleType);
+						failedModules.Add(moduleType);
 						// One live reference marks the module; each module is reported once per
 						// item.
 						break;
 					}
 				}
 			}
-			foreach(Type moduleType in faildModules) {
+			foreach(Type moduleType in failedModules) {
 				AssertLog.Fail(moduleType.FullName + " module: memory leaks");
 			}
 		}

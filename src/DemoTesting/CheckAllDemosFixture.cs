@@ -12,7 +12,7 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 	public class CheckAllDemosFixture : BaseDemoTestingFixture {
 		protected override void CreateActions() {
 			base.CreateActions();
-			CreateCheckNavBarConsitencyAction();
+			CreateCheckNavBarConsistencyAction();
 			// The per-demo script is built inside an action, so groups and items are read when the
 			// run reaches this step, not while actions are first created.
 			AddSimpleAction(CreateCheckAllDemosScript);
@@ -48,7 +48,7 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 		/// second. Every demo in those two groups also appears in another group. Twin entries agree
 		/// on title and on the new and updated flags.
 		/// </summary>
-		void CreateCheckNavBarConsitencyAction() {
+		void CreateCheckNavBarConsistencyAction() {
 			AddSimpleAction(() => {
 				foreach (NavBarGroup group in NavBar.Groups) {
 					AssertLog.IsNotNull(group.ImageSource, "group icon is null: " + group.Header);
