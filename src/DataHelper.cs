@@ -153,7 +153,7 @@ namespace DevExpress.Xpf.DemoBase {
 						return path;
 					}
 				}
-				catch { } ;
+				catch { }
 				currentDirectory += @"\..";
 			}
 			// Throws rather than returning null when nothing is found, unlike the null returned
@@ -172,7 +172,7 @@ namespace DevExpress.Xpf.DemoBase {
 						return path;
 					}
 				}
-				catch { } ;
+				catch { }
 				currentDirectory += @"\..";
 			}
 			throw new DirectoryNotFoundException(directoryName + " not found");

@@ -247,7 +247,6 @@ namespace DevExpress.Xpf.DemoBase {
             DemoPanel.MakeDisappear();
             if (module != null) {
                 module.OnAfterModuleDisappear();
-                module = null;
             }
         }
         
@@ -412,7 +411,6 @@ namespace DevExpress.Xpf.DemoBase {
 			// items.
 			int groupindex = 101;
 			foreach(ThemeGroup gr in thGList) {
-				gr.Name.Replace(" ", "");
 				foreach(string themename in gr.Themes) {
 					// Item names cannot contain spaces, so the name drops them while Content keeps
 					// the readable name.
@@ -439,11 +437,11 @@ namespace DevExpress.Xpf.DemoBase {
 		/// </summary>
 		internal void OnModuleSetTheme(string themeName) {
 			foreach(BarCheckItemLink itemLink in themeSubItem.ItemLinks) {
-				BarCheckItem item = (itemLink as BarCheckItemLink).Item as BarCheckItem;
+				BarCheckItem item = itemLink.Item as BarCheckItem;
 				item.CheckedChanged -= new ItemClickEventHandler(OnThemeItemCheckedChanged);
 				// Matches on the displayed Content, which keeps spaces, not on the item Name with
 				// spaces removed.
-				if(themeName == (string)(itemLink as BarCheckItemLink).Item.Content) {
+				if(themeName == (string)itemLink.Item.Content) {
 					item.IsChecked = true;
 				} else {
 					item.IsChecked = false;
@@ -461,7 +459,7 @@ namespace DevExpress.Xpf.DemoBase {
 		    if (barItem.IsChecked == null || !barItem.IsChecked.Value) return;
 		    string themeName = (string)barItem.Content;
 		    UpdateThemeWheelEnabled(themeName);
-		    Themes.ThemeManager.ApplicationThemeName = (string)barItem.Content;
+		    Themes.ThemeManager.ApplicationThemeName = themeName;
 		}
 
         private void UpdateThemeWheelEnabled(string themeName) {
@@ -631,7 +629,7 @@ namespace DevExpress.Xpf.DemoBase {
 		private void ProductPageControl_StartDemo(object sender, RoutedEventArgs e) {
 			if(loaded)
 				ProductPageControl.Hide();
-			else InitializeDemoNavBar(); ;
+			else InitializeDemoNavBar();
 			if(StartDemo != null)
 				StartDemo(this, EventArgs.Empty);
 		}

@@ -75,7 +75,7 @@ namespace DevExpress.Xpf.DemoBase.DemoTesting {
 						DemoDescription description = (DemoDescription)item.Content;
 						if (DemoDescriptionTesting.ShouldTestImageAndDescriptionText(description))
 							AssertLog.IsNotNull(item.ImageSource, description.Title + " demo image is null");
-						AssertLog.IsFalse(string.IsNullOrEmpty(((DemoDescription)item.Content).Title), "demo title shouldn't be empty");
+						AssertLog.IsFalse(string.IsNullOrEmpty(description.Title), "demo title shouldn't be empty");
 						NavBarItem duplicatedItem = FindTwinItem(item);
 						if (duplicatedItem != null) {
 							AssertLog.AreEqual(description.IsNew, ((DemoDescription)duplicatedItem.Content).IsNew, "duplicated item IsNew mismatch");
